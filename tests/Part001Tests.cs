@@ -37,6 +37,14 @@ namespace Tests
         }
 
         [Fact]
+        public void PageIndexIsKeptWhilePageCountIsComputed()
+        {
+            string html = Html.Of(Pager(23, 0, 3));
+            Assert.Contains("第3页/共5页", html);
+            Assert.Contains("[2]</a> 3 <a", html);
+        }
+
+        [Fact]
         public void PageIndexOutsidePageCountIsDropped()
         {
             Assert.Equal(1, Pager(23, 5, 6).PageIndex);

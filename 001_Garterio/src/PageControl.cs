@@ -47,8 +47,8 @@ namespace Garterio
             set
             {
                 // Values outside 1..PageCount are dropped silently, so PageCount must be set
-                // before PageIndex or a valid page may be lost.
-                if (value >= 1 && value <= this.PageCount)
+                // before PageIndex. While PageCount is 0 (computed when rendering) any value is kept.
+                if (this.PageCount == 0 || (value >= 1 && value <= this.PageCount))
                 {
                     this.ViewState["PageIndex"] = value;
                 }
