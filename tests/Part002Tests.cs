@@ -73,6 +73,8 @@ namespace Tests
             Assert.Equal("", Html.Of(prompt));
             prompt.Text = "hello";
             Assert.Equal("<script language='javascript'> alert('hello');</script>", Html.Of(prompt));
+            prompt.Text = "it's";
+            Assert.Matches(@"^<script language='javascript'> alert\('it\\(u0027|')s'\);</script>$", Html.Of(prompt));
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 namespace RalraNo
 {
-    [ToolboxData("<{0}:Alert runat=server></{0}:Alert>")]
+    [ToolboxData("<{0}:Prompt runat=server></{0}:Prompt>")]
     [DefaultProperty("Text")]
     public class Prompt : WebControl
     {
@@ -32,7 +32,7 @@ namespace RalraNo
         protected override void Render(HtmlTextWriter writer)
         {
             if (!String.IsNullOrEmpty(Text))
-                writer.Write("<script language='javascript'> alert('" + Text + "');</script>");
+                writer.Write("<script language='javascript'> alert('" + HttpUtility.JavaScriptStringEncode(Text) + "');</script>");
         }
     }
 }
