@@ -25,6 +25,9 @@ namespace Tests
             Assert.Contains("<option value='?page=2' selected='selected'>[2]</option>", html);
             Assert.Contains("<option value='?page=5'>[5]</option>", html);
             Assert.Equal("<span>未找到任何记录！</span>", Html.Of(Pager(0, 5, 1)));
+            html = Html.InRequest(Pager(23, 5, 2), "http://localhost/app/list.aspx", "cat=b&Page=2");
+            Assert.Contains(" <a href='/app/list.aspx?cat=b&page=3'>[3]</a> ", html);
+            Assert.Contains("<option value='/app/list.aspx?cat=b&page=5'>[5]</option>", html);
         }
 
         [Fact]

@@ -26,6 +26,8 @@ namespace Tests
             Assert.Contains(" <a href='?page=3'>></a>  <a href='?page=5'>>></a> ", html);
             Assert.DoesNotContain("<select", html);
             Assert.Equal("<span>未找到任何记录！</span>", Html.Of(Pager(0, 5, 1)));
+            html = Html.InRequest(Pager(23, 5, 2), "http://localhost/app/list.aspx", "cat=b&debug&Page=2");
+            Assert.Contains(" <a href='/app/list.aspx?cat=b&debug&page=3'>[3]</a> ", html);
         }
 
         [Fact]

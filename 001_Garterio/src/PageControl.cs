@@ -123,8 +123,9 @@ namespace Garterio
             }
         }
         /// <summary>
-        /// Nothing in the control ever assigns this, so links are built from an empty string and
-        /// come out relative, as "?page=3".
+        /// Nothing in the control ever assigns this, so it reads as the current request's address
+        /// and links keep its other query parameters. Outside a request it is empty and links come
+        /// out relative, as "?page=3".
         /// </summary>
         [Bindable(true), Category("页面"), DefaultValue("当前页Url"), Localizable(true), Description("页Url")]
         private string PageUrl
@@ -133,7 +134,7 @@ namespace Garterio
             {
                 if (this.ViewState["PageUrl"] == null)
                 {
-                    return string.Empty;
+                    return this.Context == null ? string.Empty : this.Context.Request.RawUrl;
                 }
                 return (string)this.ViewState["PageUrl"];
             }

@@ -176,7 +176,7 @@ namespace Garterio
             {
                 if (ViewState["PageUrl"] == null)
                 {
-                    return string.Empty;
+                    return Context == null ? string.Empty : Context.Request.RawUrl;
                 }
                 else
                 {
@@ -541,8 +541,9 @@ namespace Garterio
             {
                 pageIndex = PageCount;
             }
-            // PageUrl has no public setter and is empty when never set. The link is then a bare
-            // "?page=n" relative to the current page.
+            // PageUrl has no public setter and reads as the current request's address, so the link
+            // keeps its other query parameters. Outside a request it is empty and the link is a
+            // bare "?page=n" relative to the current page.
             return " <a href='" + ReplaceParamentFromUrl(PageUrl, PageIndexParameter) + PageIndexParameter + "=" + pageIndex.ToString() + "'>" + Descn + "</a> ";
         }
 
@@ -567,7 +568,8 @@ namespace Garterio
                 string[] array = url.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string each in array)
                 {
-                    if (each.Remove(each.IndexOf('=')).ToLower() != throwKey.ToLower())
+                    string name = each.IndexOf('=') >= 0 ? each.Remove(each.IndexOf('=')) : each;
+                    if (name.ToLower() != throwKey.ToLower())
                         surl = surl + each + "&";
                 }
             }
