@@ -164,7 +164,7 @@ namespace RalraNo
             }
             set
             {
-                if (value.Trim() != String.Empty)
+                if (value != null && value.Trim() != String.Empty)
                     ViewState["PageIndexParameter"] = value;
             }
         }
@@ -841,7 +841,7 @@ namespace RalraNo
         private string ReplaceParamentFromUrl(string url, string throwParameter)
         {
             string urlStr = url;
-            if (url.IndexOf('?') > 0)
+            if (url.IndexOf('?') >= 0)
             {
                 urlStr = url.Remove(url.IndexOf('?'));
                 urlStr += "?";
