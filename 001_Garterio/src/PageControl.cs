@@ -450,13 +450,13 @@ namespace Garterio
         /// </summary>
         private string ReplaceParamentFromUrl(string url, string throwParameter)
         {
-            string virablesFromUrl = url;
+            string urlStr = url;
             // A '?' at position 0 fails this test, so such a url is kept whole and a second '?' is
             // appended.
             if (url.IndexOf('?') > 0)
             {
-                virablesFromUrl = url.Remove(url.IndexOf('?'));
-                virablesFromUrl += '?';
+                urlStr = url.Remove(url.IndexOf('?'));
+                urlStr += '?';
                 url = url.Substring(url.IndexOf('?') + 1);
                 // Empty segments such as those from "&&" are dropped and not copied back.
                 string[] list = url.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
@@ -467,14 +467,14 @@ namespace Garterio
                     // Parameter names compare case-insensitively, so "Page=2" is also removed when
                     // the parameter is "page".
                     if (name.ToLower() != throwParameter.ToLower())
-                        virablesFromUrl = virablesFromUrl + tmp + '&';
+                        urlStr = urlStr + tmp + '&';
                 }
             }
             else
             {
-                virablesFromUrl += "?";
+                urlStr += "?";
             }
-            return virablesFromUrl;
+            return urlStr;
         }
 
     }
