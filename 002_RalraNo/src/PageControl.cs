@@ -332,9 +332,9 @@ namespace RalraNo
                 }
                 else
                 {
-                    int SessionStateNearPageCount = (int)ViewState["NearPageCount"];
-                    if (SessionStateNearPageCount >= 0)
-                        return SessionStateNearPageCount;
+                    int nearPageCount = (int)ViewState["NearPageCount"];
+                    if (nearPageCount >= 0)
+                        return nearPageCount;
                     else
                         return 0;
                 }
