@@ -352,13 +352,13 @@ namespace Garterio
                 }
                 if (this.ShowFirstPageUrl)
                 {
-                    output.Write("" + GetPageLink(1, "<<") + "");
+                    output.Write(GetPageLink(1, "<<"));
                 }
                 if (this.ShowPreviousPageUrl)
                 {
                     // GetPageLink clamps the index, so on page 1 the previous link still points to
                     // page 1.
-                    output.Write("" + GetPageLink(this.PageIndex - 1, "<") + "");
+                    output.Write(GetPageLink(this.PageIndex - 1, "<"));
                 }
                 // The current page is written as a bare number, neither linked nor formatted.
                 if (this.NearPageCount == 0)
@@ -367,11 +367,11 @@ namespace Garterio
                     {
                         if (i != this.PageIndex)
                         {
-                            output.Write("" + GetPageLink(i, string.Format(this.PageFormat, i)) + "");
+                            output.Write(GetPageLink(i, string.Format(this.PageFormat, i)));
                         }
                         else
                         {
-                            output.Write("" + i.ToString() + "");
+                            output.Write(i.ToString());
                         }
                     }
                 }
@@ -386,22 +386,22 @@ namespace Garterio
                             if (i != this.PageIndex)
                             {
 
-                                output.Write("" + GetPageLink(i, string.Format(this.PageFormat, i)) + "");
+                                output.Write(GetPageLink(i, string.Format(this.PageFormat, i)));
                             }
                             else
                             {
-                                output.Write("" + i.ToString() + "");
+                                output.Write(i.ToString());
                             }
                         }
                     }
                 }
                 if (this.ShowNextPageUrl)
                 {
-                    output.Write("" + GetPageLink(this.PageIndex + 1, ">") + "");
+                    output.Write(GetPageLink(this.PageIndex + 1, ">"));
                 }
                 if (this.ShowLastestPageUrl)
                 {
-                    output.Write("" + GetPageLink(this.PageCount, ">>") + "");
+                    output.Write(GetPageLink(this.PageCount, ">>"));
                 }
                 if (this.ShowDropDownList)
                 {
